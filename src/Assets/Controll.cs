@@ -32,7 +32,7 @@ public class Controll : MonoBehaviour {
 
 		GameObject g = Instantiate(obstacle) as GameObject;
 		g.transform.parent = transform.parent;
-		g.transform.localPosition = GameTools.obstaclePositions[Random.Range(0,3)];
+		g.transform.localPosition = GameTools.obstaclePositions[Random.Range(0, GameTools.obstaclePositions.Length)];
 	}
 
 	void Menu(){
