@@ -7,8 +7,7 @@ public class Scaler : MonoBehaviour {
 
 	void Awake() {
 		float idealRatio = edithorWidth/edithorHeight;
-		float DeviceRatio = (float)Screen.width / (float)Screen.height;
-		float DeviceScale = idealRatio > DeviceRatio ? 1f :  DeviceRatio / idealRatio;
+		float DeviceRatio = (float)Screen.width / Screen.height;
 
 		if(!GameTools.scaled){
 			GameTools.toLeft[0].x *= DeviceRatio / idealRatio;
